@@ -99,7 +99,7 @@ public static class Scenes
         return place;
     }
 
-    private static GameObject Sign(string name)
+    public static GameObject Sign(string name)
     {
         var sign = new GameObject(name);
         sign.SetActive(false);

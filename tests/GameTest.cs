@@ -11,11 +11,13 @@ public abstract class GameTest
         Scenes.Register();
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
+        Random.InitState(1);
         CrossZoom.Boom = false;
     }
 
-    protected static void Play(int mission)
+    protected static void Play(int mission, int firstTime = 0)
     {
+        PlayerPrefs.SetInt("FirstTime", firstTime);
         CrossZoom.mission = mission;
         Host.Load(mission.ToString());
         Host.Run(Host.frame);

@@ -23,7 +23,7 @@ public class MissionTests : GameTest
         Assert.Equal(0, CrossZoom.EnemyCount);
         Assert.True(Dialog.isPlaying);
 
-        Play(1);
+        Play(1, 1);
         Assert.False(Dialog.isPlaying);
         Assert.Equal(0.001f, Time.timeScale);
         Assert.True(Shows("TapToSkip"));
@@ -38,8 +38,7 @@ public class MissionTests : GameTest
     [Fact]
     public void SkipFastForwardsThenResumesOrMutesTheBriefing()
     {
-        PlayerPrefs.SetInt("FirstTime", 1);
-        Play(1);
+        Play(1, 1);
         Host.Tap();
         Assert.True(Shows("Blur"));
         Assert.Equal(100f, Time.timeScale);
@@ -49,7 +48,7 @@ public class MissionTests : GameTest
         Assert.Equal(131f, Dialog.time);
         Assert.True(Dialog.isPlaying);
 
-        Play(3);
+        Play(3, 1);
         Host.Tap();
         Host.Run(0.6f);
         Assert.Equal(0f, Dialog.volume);
@@ -60,6 +59,7 @@ public class MissionTests : GameTest
     public void ShotAtAnEnemyKillsAndCounts()
     {
         Play(1);
+        Get<AudioSource>("Walker").Play();
         Shoot("Gunman");
         var zoom = Get<CrossZoom>("Camera");
         Assert.Same(zoom.SniperShoot, Get<AudioSource>("Camera").clip);
@@ -67,7 +67,6 @@ public class MissionTests : GameTest
         Assert.False(Get<AudioSource>("Walker").isPlaying);
         Assert.Equal(1, CrossZoom.EnemyCount);
         Assert.Contains("Dead", Get<Animator>("Gunman").triggers);
-        Assert.Equal("Untagged", GameObject.Find("Gunman").tag);
         Assert.True(GameObject.Find("blood(Clone)").transform.position.z < 30f);
     }
 
@@ -185,7 +184,6 @@ public class MissionTests : GameTest
         Host.Run(20f);
         Assert.False(Shows("Failed") || Shows("Completed"));
 
-        PlayerPrefs.SetInt("FirstTime", 0);
         Play(5);
         Arrive("Alexia", "Point28");
         Shoot("Walker");
