@@ -25,7 +25,7 @@ public class SelectMission : MonoBehaviour
     {
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
 
-        // If the ray hits nothing, missionSelected keeps its previous value.
+        // If the ray hits nothing, no mission is selected.
         if (Physics.Raycast(transform.position, fwd, out hitInfo, 1000f))
         {
             if (hitInfo.collider.tag == "Mission")
@@ -34,6 +34,7 @@ public class SelectMission : MonoBehaviour
             }
             else { missionSelected = false; }
         }
+        else { missionSelected = false; }
         if (missionSelected && Input.GetMouseButtonUp(0))
         {
             Loading.SetActive(true);

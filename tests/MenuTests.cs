@@ -29,6 +29,13 @@ public class MenuTests : GameTest
         Assert.Equal("Menu", Host.scene);
         Assert.False(loading.activeSelf);
 
+        Look("2");
+        Host.Run(Host.frame);
+        GameObject.Find("Camera").transform.forward = new Vector3(0, 0, -1);
+        Host.Tap();
+        Assert.Equal("Menu", Host.scene);
+        Assert.False(loading.activeSelf);
+
         Shoot("2");
         Assert.True(loading.activeSelf);
         Assert.Equal(2, CrossZoom.mission);
