@@ -75,7 +75,7 @@ public class Human : MonoBehaviour
                     // two Points, the loop never ends.
                     do
                     {
-                        PointNum = Random.Range(0, Points.Length); ;
+                        PointNum = Random.Range(0, Points.Length);
                     } while (PointNum == TempPointNum);
                     // Most named cases only pause here. The Idle coroutine later sends them on to
                     // this target or elsewhere.
