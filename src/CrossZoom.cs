@@ -193,7 +193,7 @@ public class CrossZoom: MonoBehaviour
 		}
 		else if (Physics.Raycast(transform.position, transform.forward, out hitInfo, 1000) && hitInfo.collider.tag == "RollerTarget")
 		{
-			Car car = GameObject.Find("Van").GetComponent(typeof(Car)) as Car;
+			Car car = GameObject.Find("Van").GetComponent<Car>();
 			car.StartCoroutine(car.Crash());
 			for (int j = 0; j < 3; j++)
 				PeopleVoicesStop[2].GetComponent<Human>().targetVanStop[j].SetActive(false);
